@@ -162,6 +162,14 @@ public class SmoothFollow : MonoBehaviour
         rotationDamping = 3.0f;
     }
 
+    /// <summary>
+    /// excavatormovement sends this up from the main camera when the dumper takes over.
+    /// </summary>
+    public void ChangeTarget()
+    {
+        target = GameObject.FindWithTag("truck").transform;
+    }
+
     void LateUpdate()
     {
         
