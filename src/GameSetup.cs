@@ -235,8 +235,6 @@ public class GameSetup : MonoBehaviour {
 				else if(gameOver)
 				{
 					MoPubAds.showBanner();
-					MoPubAds.showRewardVideo(MoPubAds._interstitialOnVideo);
-					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 					gameOverDialogue.SetActive(true);
 					
 				
@@ -244,8 +242,6 @@ public class GameSetup : MonoBehaviour {
 				else if(timePassed <= 0)
 				{
 					MoPubAds.showBanner();
-					MoPubAds.showRewardVideo(MoPubAds._interstitialOnVideo);
-					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 					timeUpDialogue.SetActive(true);
 				}
 				

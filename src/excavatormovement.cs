@@ -81,8 +81,8 @@ public class excavatormovement : MonoBehaviour
             // stays at or above zero.
             if (status == false && yamount >=0)
             {
-                yamount = yamount - 0.005f;
                 excavatorbody.transform.Rotate(0f, -yamount, 0f);
+                yamount = yamount - 0.005f;
                 if (yamount >= 0.3)
                 {
                 }

@@ -94,6 +94,7 @@ public class mainmenu : GSSNetworkHandlerDelegate
 				{
 						audio.PlayOneShot(buttonSound);
 					MoPubAds.showAd(MoPubAds._interstitialOnExit);
+						Exitadd=true;
 
 						hit.collider.gameObject.GetComponent<SpriteRenderer>().color=Color.gray;
 						StartCoroutine(changecolor(hit.collider.gameObject));

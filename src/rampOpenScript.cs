@@ -73,11 +73,11 @@ public class rampOpenScript : MonoBehaviour {
 
 	void OnTriggerEnter(Collider colInfo)
 	{
-		// A car reaching the trigger opens the ramp and becomes the car that gets re-enabled after
-		// the animation.
+		// A car reaching the trigger becomes the car that is frozen while the ramp opens and
+		// re-enabled after the animation.
 		if (colInfo.gameObject.tag == "car") {
-			OpenRamp();
 			car=colInfo.gameObject;
+			OpenRamp();
 		}
 	}
 

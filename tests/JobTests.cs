@@ -144,6 +144,12 @@ public class JobTests : IDisposable {
 		Assert.True(Active("successDialogue"));
 		Assert.Equal(100, PlayerPrefs.GetInt("Cash"));
 		Assert.Equal(2, PlayerPrefs.GetInt("LevelOpen"));
+		// A ramp with no first car freezes the car that arrives while it opens.
+		Begin();
+		Engine.Load(3);
+		Object("rampTrigger").GetComponent<rampOpenScript>().firstCar = null;
+		Play("wait 0.1", "click btn_Play", "hold race 1");
+		Assert.True(Object("car1").GetComponent<Rigidbody>().isKinematic);
 	}
 
 	[Fact]
