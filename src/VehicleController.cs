@@ -20,8 +20,6 @@ public class VehicleController : MonoBehaviour
             // Keeps only the excavator at index "choice" active. A missing key reads as 0.
             if (i != PlayerPrefs.GetInt("choice"))
                 exc[i].SetActive(false);
-            else
-            { }
         }
     }
 

@@ -83,9 +83,6 @@ public class excavatormovement : MonoBehaviour
             {
                 excavatorbody.transform.Rotate(0f, -yamount, 0f);
                 yamount = yamount - 0.005f;
-                if (yamount >= 0.3)
-                {
-                }
             }
 
             ray = hcamera.ScreenPointToRay(Input.mousePosition);

@@ -43,13 +43,8 @@ public class rampOpenScript : MonoBehaviour {
 								// distance and the gameplay script is turned on.
 								GameObject.Find ("MainCamera").GetComponent<SmoothFollow> ().distance = 5.25f;
 								GameObject.Find ("MainCamera").GetComponent<CarGamePlay> ().enabled = true;
-								if (rampOpened && !GameSetup.pauseActive) {
-										ramp.SetActive (false);
-										longRamp.SetActive (true);
-								} else {
-										ramp.SetActive (false);
-										longRamp.SetActive (true);
-								}
+								ramp.SetActive (false);
+								longRamp.SetActive (true);
 						}
 				}
 								// The upper ramp appears once the number of cars parked equals
