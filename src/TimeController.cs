@@ -56,7 +56,7 @@ public class TimeController : MonoBehaviour
                 if (hit.collider.gameObject == buttonPaused)
                 {
                     GetComponent<GameDialogs>().Dia_Paused(true);
-                    TimeController.isGamePaused = true;
+                    isGamePaused = true;
                     Time.timeScale = 0;
                 }
             }

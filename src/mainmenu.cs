@@ -36,8 +36,7 @@ public class mainmenu : GSSNetworkHandlerDelegate
 		// already initialized.
 		if (!TenlogixAds.tenlogixAdsSdk_initialized) {
 			Screen.sleepTimeout = SleepTimeout.NeverSleep;
-			NetworkHandler nwp = new NetworkHandler (this);
-			TenlogixAds.setConfig (false, "com.solsario.car.transporter.truck.sim2016", "Car Transporter Truck Sim 2016", "1", nwp, TenlogixAds.ScreenOrientation_Landscape);
+			TenlogixAds.setConfig (false, "com.solsario.car.transporter.truck.sim2016", "Car Transporter Truck Sim 2016", "1", new NetworkHandler (this), TenlogixAds.ScreenOrientation_Landscape);
 		}
 		MoPubAds.showBanner ();
 		MoPubAds.showAd (MoPubAds._interstitialOnSelectionId);

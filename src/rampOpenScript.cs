@@ -82,7 +82,7 @@ public class rampOpenScript : MonoBehaviour {
 		if(car){
 			// While the ramp animates, the trigger is turned off and the car is frozen, which
 			// stops it from driving onto a half-open ramp.
-			transform.gameObject.GetComponent<BoxCollider>().enabled = false;
+			GetComponent<BoxCollider>().enabled = false;
 			car.GetComponent<CarController>().enabled = false;
 			car.GetComponent<Rotation>().enabled = false;
 			car.GetComponent<Rigidbody>().isKinematic=true;
