@@ -22,7 +22,7 @@ public class excavatormovement : MonoBehaviour
     /// Pick counts indexed by scene build index. A count of 0 never matches Counter, so those
     /// scenes never switch vehicles.
     /// </summary>
-    int[] pictimeCal ={00,00,00,01,01,01,01,01,01,01,01,01,01,01,01,01,01,01};
+    int[] picksPerLevel ={00,00,00,01,01,01,01,01,01,01,01,01,01,01,01,01,01,01};
     public int howManyTimesPick;
     int Counter;
     bool dumped;
@@ -36,7 +36,7 @@ public class excavatormovement : MonoBehaviour
         if (sandpar)
             sandpar.SetActive(false);
 
-        howManyTimesPick = pictimeCal[Application.loadedLevel];
+        howManyTimesPick = picksPerLevel[Application.loadedLevel];
         fillAgainTextMeshPos = fillAgainTextMesh.transform.localPosition;        
         yamount = 0f;
         isjoystickup = true;
