@@ -6,8 +6,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of DESIGN.md, through the player's scenes and commands, then the rules that the
-/// jobs rest on. No job may log an error on good input.
+/// One test for each thing a player does, through the player's scenes and commands, then the rules
+/// that play rests on. Nothing may log an error on good input.
 /// </summary>
 public class JobTests : IDisposable {
 
